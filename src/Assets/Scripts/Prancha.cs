@@ -13,6 +13,7 @@ public class Prancha : MonoBehaviour {
 
     private void Start()
     {
+        speed = StaticValues.speed;
         musicName.text = StaticValues.musicSelect.name;
     }
 
