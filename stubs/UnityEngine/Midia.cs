@@ -58,6 +58,7 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal string cena;
+        internal int quadros;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
     }

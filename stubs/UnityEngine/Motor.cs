@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop, written for this project: no Unity runs here.
-// A frame: input, Awake, Start, Update, coroutines, audio time, 2D triggers, Destroy, scene loading.
+// A frame: scene loading, input, Awake, Start, Update, coroutines, audio time, 2D triggers, Destroy.
 // The player (player/) registers a builder for each scene, loads the first and runs the frames.
 using System;
 using System.Collections;
@@ -65,6 +65,7 @@ namespace UnityEngine
 
         public static void Quadro()
         {
+            Carrega();
             Input.ProximoQuadro();
             foreach (MonoBehaviour s in Scripts())
             {
@@ -91,13 +92,13 @@ namespace UnityEngine
                 else { o.destruido = true; ((Component)o).gameObject.componentes.Remove((Component)o); }
             }
             aDestruir.Clear();
-            Carrega();
         }
 
         static void Carrega()
         {
             if (carregando == null) return;
-            if (carregando.progress < 0.9f) { carregando.progress = 0.9f; return; }
+            carregando.progress = 0.9f;
+            if (++carregando.quadros < 3) return;
             AsyncOperation feito = carregando;
             carregando = null;
             CarregaCena(feito.cena);

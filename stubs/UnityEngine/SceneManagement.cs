@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    // A cena pedida é construída dois quadros depois: no próximo, progress é 0.9; no seguinte, está feita.
+    // No quadro seguinte ao pedido, progress é 0.9; dois quadros depois, a cena é construída antes de tudo o mais.
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string nome)
