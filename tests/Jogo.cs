@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -18,15 +21,15 @@ public abstract class Jogo
         Arranca(modoCriacao);
     }
 
+    // Os campos estáticos dos scripts como o programa os tem ao abrir; as coleções voltam vazias.
+    static readonly Dictionary<FieldInfo, object> iniciais = new[] { typeof(StaticValues), typeof(SaveLoad), typeof(GameData), typeof(LojaIAP), typeof(AdControler) }
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).ToDictionary(c => c, c => c.GetValue(null));
+
     protected static void Arranca(bool modoCriacao)
     {
-        foreach (Type tipo in new[] { typeof(StaticValues), typeof(SaveLoad), typeof(GameData), typeof(LojaIAP), typeof(AdControler) })
+        foreach (KeyValuePair<FieldInfo, object> campo in iniciais)
         {
-            foreach (FieldInfo campo in tipo.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                campo.SetValue(null, null);
-            }
-            tipo.TypeInitializer?.Invoke(null, null);
+            campo.Key.SetValue(null, campo.Value is ICollection ? Activator.CreateInstance(campo.Key.FieldType) : campo.Value);
         }
         Motor.Reinicia();
         Cenas.Registra(modoCriacao);
