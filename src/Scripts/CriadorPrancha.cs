@@ -200,6 +200,7 @@ public class CriadorPrancha : MonoBehaviour {
 		tem.transform.SetParent(pranch.transform);
 		posLastPeca[indc] = tem.transform;
 		ativado[indc] = true;
+		AddCaveira(indc);
 	}
 	void AddMarcadorCorrido(Vector3 pos, int indc)
 	{
