@@ -8,7 +8,8 @@ public class Criacao : Jogo
 
     static Transform AbreCriacao(string dificuldade)
     {
-        Digita("frames 4", "call Menu SetDificult " + dificuldade, "call Menu ChamaAba Songs", "call Songs AddPranchas");
+        Digita("frames 4");
+        Lista(dificuldade);
         Assert.False(Jogador.Acha("Cometa").GetComponent<MusicContainer>().cadiado.enabled);
         Assert.DoesNotContain(Motor.Objetos, o => o.activeInHierarchy && (o.name == "Aurora" || o.name == "Brisa"));
         Digita("call Cometa StarteSong", "call Cometa StarteSong", "frames 190");

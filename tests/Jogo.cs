@@ -44,6 +44,20 @@ public abstract class Jogo
         }
     }
 
+    // Os botões de uma dificuldade: a lista das músicas que têm prancha para ela.
+    protected static void Lista(string dificuldade)
+    {
+        Digita("call Menu SetDificult " + dificuldade, "call Menu ChamaAba Songs", "call Songs AddPranchas");
+    }
+
+    // A primeira música escolhida e o jogo aberto, a contar os seis segundos antes do StartPoint.
+    protected static void AbreJogo(string dificuldade)
+    {
+        Digita("frames 4");
+        Lista(dificuldade);
+        Digita("call Aurora StarteSong", "call Aurora StarteSong", "frames 7");
+    }
+
     protected static T Acha<T>(string nome) where T : Component
     {
         return Jogador.Acha(nome).GetComponent<T>();

@@ -11,11 +11,6 @@ public class MusicasEOpcoes : Jogo
         return Motor.Objetos.First(o => o.name == nome);
     }
 
-    static void Lista(string dificuldade)
-    {
-        Digita("call Menu SetDificult " + dificuldade, "call Menu ChamaAba Songs", "call Songs AddPranchas");
-    }
-
     [Fact]
     public void DificuldadeListaAsMusicasComPranchaETrancaAsSeguintes()
     {

@@ -7,16 +7,8 @@ using Object = UnityEngine.Object;
 
 public class Partida : Jogo
 {
-    InputGame input;
-    GameProperts propriedades;
-
-    void AbreJogo(string dificuldade)
-    {
-        Digita("frames 4", "call Menu SetDificult " + dificuldade, "call Menu ChamaAba Songs", "call Songs AddPranchas",
-            "call Aurora StarteSong", "call Aurora StarteSong", "frames 7");
-        input = Object.FindObjectOfType<InputGame>();
-        propriedades = Object.FindObjectOfType<GameProperts>();
-    }
+    static InputGame input { get { return Object.FindObjectOfType<InputGame>(); } }
+    static GameProperts propriedades { get { return Object.FindObjectOfType<GameProperts>(); } }
 
     static float Camera()
     {
@@ -50,12 +42,14 @@ public class Partida : Jogo
             Motor.Quadro();
         }
         Assert.Equal("100%", Acha<Text>("PorcentoFinal").text);
-        Assert.True(propriedades.Score > 450);
+        int pontos = propriedades.Score;
+        Assert.True(pontos > 450);
 
         Arranca(false);
-        Digita("frames 4", "call Menu SetDificult Easy", "call Menu ChamaAba Songs", "call Songs AddPranchas");
+        Digita("frames 4");
+        Lista("Easy");
         Assert.Equal(100, StaticValues.PorcEasy["Aurora"]);
-        Assert.Equal(propriedades.Score, StaticValues.ScoreEasy["Aurora"]);
+        Assert.Equal(pontos, StaticValues.ScoreEasy["Aurora"]);
         Assert.False(Jogador.Acha("Brisa").GetComponent<MusicContainer>().cadiado.enabled);
     }
 
