@@ -28,7 +28,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public float radius = 0.5f;
     }
 
@@ -39,7 +38,7 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             hit.collider = Motor.Ativos().SelectMany(o => o.componentes).OfType<Collider>()
-                .Where(c => c.enabled && Vector2.Distance(c.transform.position, ray.origin) <= radius + c.radius)
+                .Where(c => Vector2.Distance(c.transform.position, ray.origin) <= radius + c.radius)
                 .OrderBy(c => Vector2.Distance(c.transform.position, ray.origin)).FirstOrDefault();
             return hit.collider != null;
         }

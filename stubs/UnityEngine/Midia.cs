@@ -13,8 +13,8 @@ namespace UnityEngine
     {
         AudioClip som;
         bool tocando, pausado;
+        float tempo;
         public float volume = 1;
-        public float time;
 
         public AudioClip clip
         {
@@ -23,16 +23,16 @@ namespace UnityEngine
         }
         public bool isPlaying { get { return tocando && !pausado; } }
 
-        public void Play() { if (som != null) { tocando = true; pausado = false; time = 0; } }
-        public void Stop() { tocando = false; pausado = false; time = 0; }
+        public void Play() { if (som != null) { tocando = true; pausado = false; tempo = 0; } }
+        public void Stop() { tocando = false; pausado = false; tempo = 0; }
         public void Pause() { pausado = tocando; }
         public void UnPause() { pausado = false; }
 
-        internal void Avanca(float tempo)
+        internal void Avanca(float passo)
         {
             if (!isPlaying) return;
-            time += tempo;
-            if (time >= som.length) Stop();
+            tempo += passo;
+            if (tempo >= som.length) Stop();
         }
     }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Motor
     {
         internal static List<GameObject> objetos = new List<GameObject>();
-        internal static List<Object> aDestruir = new List<Object>();
+        internal static List<GameObject> aDestruir = new List<GameObject>();
         internal static List<Tuple<MonoBehaviour, IEnumerator>> rotinas = new List<Tuple<MonoBehaviour, IEnumerator>>();
         internal static List<Action> fimDoQuadro = new List<Action>();
         internal static AsyncOperation carregando;
@@ -31,7 +31,8 @@ namespace UnityEngine
         // Tira da cena um objeto e os seus filhos: fica como um prefab, que só serve para Instantiate.
         public static void Prefab(GameObject prefab)
         {
-            foreach (Transform t in prefab.GetComponentsInChildren<Transform>()) objetos.Remove(t.gameObject);
+            foreach (Transform f in prefab.transform.filhos) Prefab(f.gameObject);
+            objetos.Remove(prefab);
         }
 
         // Destrói o que não foi guardado por DontDestroyOnLoad e constrói a cena.
@@ -86,11 +87,7 @@ namespace UnityEngine
             foreach (AudioSource a in Ativos().SelectMany(o => o.componentes).OfType<AudioSource>()) a.Avanca(Time.deltaTime);
             Contatos();
             foreach (Action depois in fimDoQuadro.ToList()) { fimDoQuadro.Remove(depois); depois(); }
-            foreach (Object o in aDestruir.ToList())
-            {
-                if (o is GameObject) Remove((GameObject)o);
-                else { o.destruido = true; ((Component)o).gameObject.componentes.Remove((Component)o); }
-            }
+            foreach (GameObject o in aDestruir.ToList()) Remove(o);
             aDestruir.Clear();
         }
 

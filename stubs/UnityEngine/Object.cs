@@ -31,8 +31,8 @@ namespace UnityEngine
         public override int GetHashCode() { return id; }
 
         public static GameObject Instantiate(GameObject original) { return Motor.Clona(original); }
-        public static void Destroy(Object o) { Motor.aDestruir.Add(o); }
-        public static void DontDestroyOnLoad(Object o) { ((o as Component)?.gameObject ?? (GameObject)o).manter = true; }
+        public static void Destroy(GameObject o) { Motor.aDestruir.Add(o); }
+        public static void DontDestroyOnLoad(GameObject o) { o.manter = true; }
         public static void print(object mensagem) { Debug.Log(mensagem); }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -54,7 +54,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
             Motor.objetos.Add(this);
         }
-        internal GameObject() { }
 
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return ativo; } }
@@ -100,7 +99,7 @@ namespace UnityEngine
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        internal override bool Morto { get { return destruido || gameObject.Morto; } }
+        internal override bool Morto { get { return gameObject.Morto; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }

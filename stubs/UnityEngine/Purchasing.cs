@@ -22,10 +22,10 @@ namespace UnityEngine.Purchasing
 
     public interface IExtensionProvider { }
 
-    public enum ProductType { Consumable, NonConsumable }
+    public enum ProductType { NonConsumable }
     public enum InitializationFailureReason { PurchasingUnavailable }
     public enum PurchaseFailureReason { PaymentDeclined }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
     public class ProductDefinition
     {
