@@ -5,11 +5,6 @@ using Xunit;
 
 public class InicioEMenu : Jogo
 {
-    static GameObject Objeto(string nome)
-    {
-        return Motor.Objetos.First(o => o.name == nome);
-    }
-
     [Fact]
     public void LoadingMostraOProgressoEAbreOMenu()
     {

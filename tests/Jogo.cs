@@ -58,6 +58,12 @@ public abstract class Jogo
         Digita("call Aurora StarteSong", "call Aurora StarteSong", "frames 7");
     }
 
+    // O objeto da cena com esse nome, ativo ou não.
+    protected static GameObject Objeto(string nome)
+    {
+        return Motor.Objetos.First(o => o.name == nome);
+    }
+
     protected static T Acha<T>(string nome) where T : Component
     {
         return Jogador.Acha(nome).GetComponent<T>();

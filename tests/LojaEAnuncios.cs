@@ -16,12 +16,12 @@ public class LojaEAnuncios : Jogo
         LojaIAP.Instance.ProcessPurchase(new PurchaseEventArgs(new Product(LojaIAP.VipPass)));
         Digita("frames 1");
         Assert.True(StaticValues.PassVip);
-        Assert.False(Motor.Objetos.Any(o => o.name == "Buy" && o.activeSelf));
+        Assert.False(Objeto("Buy").activeSelf);
 
         Arranca(false);
         Digita("frames 4");
         Assert.True(StaticValues.PassVip);
-        Assert.False(Motor.Objetos.Any(o => o.name == "Buy" && o.activeSelf));
+        Assert.False(Objeto("Buy").activeSelf);
     }
 
     [Fact]

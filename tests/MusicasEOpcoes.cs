@@ -6,11 +6,6 @@ using Xunit;
 
 public class MusicasEOpcoes : Jogo
 {
-    static GameObject Objeto(string nome)
-    {
-        return Motor.Objetos.First(o => o.name == nome);
-    }
-
     [Fact]
     public void DificuldadeListaAsMusicasComPranchaETrancaAsSeguintes()
     {

@@ -27,7 +27,7 @@ public class Partida : Jogo
     public void TocarTodasAsPecasAteAoWinPointGuardaOResultadoEAbreAProximaMusica()
     {
         AbreJogo("Easy");
-        for (int i = 0; i < 800 && !Jogador.Acha("UIGamePlay").transform.Find("Resultado").gameObject.activeSelf; i++)
+        for (int i = 0; i < 800 && !Objeto("Resultado").activeSelf; i++)
         {
             Collider alvo = input.pivo.GetComponentsInChildren<Collider>().FirstOrDefault(c => Math.Abs(c.transform.position.y - Camera()) < 0.5f
                 && (c.GetComponentInParent<Peca>() != null ? c.GetComponentInParent<Peca>().Ativa : c.GetComponentInParent<PecaCorrida>().Ativa));
