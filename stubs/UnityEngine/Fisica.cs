@@ -37,7 +37,7 @@ namespace UnityEngine
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hit)
         {
             hit = new RaycastHit();
-            hit.collider = Motor.Ativos().SelectMany(o => o.componentes).OfType<Collider>()
+            hit.collider = Motor.Componentes<Collider>()
                 .Where(c => Vector2.Distance(c.transform.position, ray.origin) <= radius + c.radius)
                 .OrderBy(c => Vector2.Distance(c.transform.position, ray.origin)).FirstOrDefault();
             return hit.collider != null;

@@ -26,7 +26,8 @@ namespace UnityEngine
 
         // Os objetos da cena, ativos ou não.
         public static IEnumerable<GameObject> Objetos { get { return objetos; } }
-        internal static IEnumerable<GameObject> Ativos() { return objetos.Where(o => o.activeInHierarchy).ToList(); }
+        // Os componentes de tipo T nos objetos ativos da cena.
+        internal static List<T> Componentes<T>() { return objetos.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes).OfType<T>().ToList(); }
 
         // Tira da cena um objeto e os seus filhos: fica como um prefab, que só serve para Instantiate.
         public static void Prefab(GameObject prefab)
@@ -68,15 +69,15 @@ namespace UnityEngine
         {
             Carrega();
             Input.ProximoQuadro();
-            foreach (MonoBehaviour s in Scripts())
+            foreach (MonoBehaviour s in Componentes<MonoBehaviour>())
             {
                 if (!s.acordado && s.gameObject.activeInHierarchy) { s.acordado = true; Chama(s, "Awake"); }
             }
-            foreach (MonoBehaviour s in Scripts())
+            foreach (MonoBehaviour s in Componentes<MonoBehaviour>())
             {
                 if (!s.iniciado && s.acordado && s.enabled && s.gameObject.activeInHierarchy) { s.iniciado = true; Chama(s, "Start"); }
             }
-            foreach (MonoBehaviour s in Scripts())
+            foreach (MonoBehaviour s in Componentes<MonoBehaviour>())
             {
                 if (s.iniciado && s.enabled && s.gameObject.activeInHierarchy) Chama(s, "Update");
             }
@@ -84,7 +85,7 @@ namespace UnityEngine
             {
                 if (r.Item1 == null || (r.Item1.gameObject.activeInHierarchy && !Passo(r.Item1, r.Item2))) rotinas.Remove(r);
             }
-            foreach (AudioSource a in Ativos().SelectMany(o => o.componentes).OfType<AudioSource>()) a.Avanca(Time.deltaTime);
+            foreach (AudioSource a in Componentes<AudioSource>()) a.Avanca(Time.deltaTime);
             Contatos();
             foreach (Action depois in fimDoQuadro.ToList()) { fimDoQuadro.Remove(depois); depois(); }
             foreach (GameObject o in aDestruir.ToList()) Remove(o);
@@ -102,8 +103,6 @@ namespace UnityEngine
             feito.progress = 1;
             feito.isDone = true;
         }
-
-        static List<MonoBehaviour> Scripts() { return Ativos().SelectMany(o => o.componentes).OfType<MonoBehaviour>().ToList(); }
 
         static GameObject Raiz(GameObject o) { return o.transform.parent == null ? o : Raiz(o.transform.parent.gameObject); }
 
@@ -138,7 +137,7 @@ namespace UnityEngine
         // Cada par de colisores 2D ativos que passa a sobrepor-se recebe OnTriggerEnter2D; que deixa de se sobrepor, OnTriggerExit2D.
         static void Contatos()
         {
-            List<Collider2D> colisores = Ativos().SelectMany(o => o.componentes).OfType<Collider2D>().Where(c => c.enabled).OrderBy(c => c.id).ToList();
+            List<Collider2D> colisores = Componentes<Collider2D>().Where(c => c.enabled).OrderBy(c => c.id).ToList();
             HashSet<Tuple<Collider2D, Collider2D>> agora = new HashSet<Tuple<Collider2D, Collider2D>>();
             for (int i = 0; i < colisores.Count; i++)
             {

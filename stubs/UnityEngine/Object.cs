@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Motor.Ativos().SelectMany(o => o.componentes).OfType<T>().FirstOrDefault();
+            return Motor.Componentes<T>().FirstOrDefault();
         }
     }
 
@@ -135,7 +135,7 @@ namespace UnityEngine
         Transform pai;
         internal List<Transform> filhos = new List<Transform>();
 
-        public Transform parent { get { return pai; } set { SetParent(value); } }
+        public Transform parent { get { return pai; } }
         public Vector3 position
         {
             get { return pai == null ? localPosition : pai.position + localPosition; }
