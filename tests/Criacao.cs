@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,14 @@ public class Criacao : Jogo
         Assert.Equal(Cenas.Pistas[2], corrida.position.x);
         Assert.True(corrida.Find("Final").position.y > corrida.position.y + 2);
         Assert.Null(prancha.Find("WinPoint(Clone)"));
+
+        // Peças seguidas na mesma pista: a do meio toca a segunda depois de perder o alinhador na primeira.
+        TextWriter saida = System.Console.Out;
+        StringWriter erros = new StringWriter();
+        System.Console.SetOut(erros);
+        Digita("key W", "frames 1", "key W", "frames 1", "key W", "frames 1");
+        System.Console.SetOut(saida);
+        Assert.DoesNotContain("Exception", erros.ToString());
 
         Digita("frames 300");
         Assert.NotNull(prancha.Find("WinPoint(Clone)"));

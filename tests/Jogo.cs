@@ -18,6 +18,7 @@ public abstract class Jogo
     protected Jogo(bool modoCriacao)
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory("pranchas").FullName;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Arranca(modoCriacao);
     }
 

@@ -9,7 +9,13 @@ public class LojaEAnuncios : Jogo
     [Fact]
     public void ALojaRecusaOPagamentoEUmaCompraAvisadaGuardaOPasseVip()
     {
-        Digita("frames 4", "call Menu BtnBuy");
+        // Sem rede ao abrir, é o botão que inicia a loja; quando ela responde, o botão volta a aceitar cliques.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Digita("frames 4", "call Menu BtnBuy", "frames 1");
+        Assert.True(Acha<Image>("Buy").raycastTarget);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        Digita("call Menu BtnBuy");
         Assert.False(StaticValues.PassVip);
         Assert.True(Acha<Image>("Buy").raycastTarget);
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), written for this project: no store can be reached here.
-// It answers unpaid, always: initialization succeeds at once with the products added, and every
+// It answers unpaid, always: initialization succeeds at the end of the frame, with the products added, and every
 // InitiatePurchase is answered with OnPurchaseFailed (PaymentDeclined). Nothing here calls ProcessPurchase.
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +67,7 @@ namespace UnityEngine.Purchasing
     {
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            listener.OnInitialized(new Loja { listener = listener, products = builder.produtos }, new Extensoes());
+            Motor.fimDoQuadro.Add(() => listener.OnInitialized(new Loja { listener = listener, products = builder.produtos }, new Extensoes()));
         }
 
         class Extensoes : IExtensionProvider { }

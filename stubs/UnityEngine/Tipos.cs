@@ -69,7 +69,8 @@ namespace UnityEngine
         static string pasta;
         public static int targetFrameRate;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        // Ligada; um teste desliga-a para abrir o jogo sem rede.
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         // Uma pasta desta máquina, criada quando falta; os testes apontam-na para uma pasta temporária.
         public static string persistentDataPath

@@ -140,7 +140,7 @@ public class LojaIAP : MonoBehaviour, IStoreListener
       
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
-            BtnBuyManager(false);
+            BtnBuyManager(true);
             Debug.Log("OnInitialized: PASS");
             m_StoreController = controller;
             m_StoreExtensionProvider = extensions;

@@ -76,7 +76,10 @@ public class Peca : MonoBehaviour {
                     transform.localPosition = new Vector3(transform.localPosition.x, Other.gameObject.transform.localPosition.y, transform.localPosition.z);
                 }
 
-            Destroy(transform.Find("alinhador").gameObject);
+            if (transform.Find("alinhador") != null)
+            {
+                Destroy(transform.Find("alinhador").gameObject);
+            }
 
             if (Other.GetComponent<Peca>() != null)
             {
