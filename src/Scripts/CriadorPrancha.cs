@@ -167,27 +167,27 @@ public class CriadorPrancha : MonoBehaviour {
 	{
 		if(StaticValues.dificulte == "Hard")
 		{
-			int saineCaveira = Random.Range(0,100);
-			if(saineCaveira <= 10)
+			int sorteio = Random.Range(0,100);
+			if(sorteio <= 10)
 			{
-				int saine;
+				int indcCaveira;
 				do
 				{
-					saine = Random.Range(0,posSet.Length);
+					indcCaveira = Random.Range(0,posSet.Length);
 				}
-				while(saine == indc);
+				while(indcCaveira == indc);
 				GameObject tem = Instantiate(caveira);
 				tem.transform.SetParent(pranch.transform);
-				tem.transform.position = posSet[saine].position;
+				tem.transform.position = posSet[indcCaveira].position;
 				tem.transform.SetParent(pranch.transform);
 			}
 		}
 	}
 	void AddMarcador(int indc, Vector3 pos)
 	{
-		int saineCaveira = Random.Range(0,100);
+		int sorteio = Random.Range(0,100);
 		GameObject tem;
-		if(saineCaveira <= 1)
+		if(sorteio <= 1)
 		{
 			tem = Instantiate(coracao);
 		}

@@ -41,8 +41,8 @@ public class GameProperts : MonoBehaviour {
 	}
 	
 	void Update () {
-		float saine = (100/porcentEarly)*pecaspegas;
-		porcentDinamicoTxt.text = ((int)saine).ToString ()+"%";
+		float porcento = (100/porcentEarly)*pecaspegas;
+		porcentDinamicoTxt.text = ((int)porcento).ToString ()+"%";
 		scoretxt.text = Score.ToString ();
 		comboTxt.text = Combo.ToString ()+"x";
 
@@ -73,28 +73,28 @@ public class GameProperts : MonoBehaviour {
 	}
 	public void GetPorcentLate()
 	{
-		float saine = (100/porcentEarly)*pecaspegas;
-		procentSongTxT.text = ((int)saine).ToString ()+"%";
+		float porcento = (100/porcentEarly)*pecaspegas;
+		procentSongTxT.text = ((int)porcento).ToString ()+"%";
 		if(StaticValues.dificulte == "Easy")
 		{
-			if(saine > StaticValues.PorcEasy[StaticValues.musicSelect.name])
-			{StaticValues.PorcEasy[StaticValues.musicSelect.name] = saine;}
+			if(porcento > StaticValues.PorcEasy[StaticValues.musicSelect.name])
+			{StaticValues.PorcEasy[StaticValues.musicSelect.name] = porcento;}
 			if(score > StaticValues.ScoreEasy[StaticValues.musicSelect.name])
 			{StaticValues.ScoreEasy[StaticValues.musicSelect.name] = score;}
 
 		}
 		else if(StaticValues.dificulte == "Normal")
 		{
-			if(saine > StaticValues.PorcNormal[StaticValues.musicSelect.name])
-			{StaticValues.PorcNormal[StaticValues.musicSelect.name] = saine;}
+			if(porcento > StaticValues.PorcNormal[StaticValues.musicSelect.name])
+			{StaticValues.PorcNormal[StaticValues.musicSelect.name] = porcento;}
 			if(score > StaticValues.ScoreNormal[StaticValues.musicSelect.name])
 			{StaticValues.ScoreNormal[StaticValues.musicSelect.name] = score;}
 
 		}
 		else if(StaticValues.dificulte == "Hard")
 		{
-			if(saine > StaticValues.PorcHard[StaticValues.musicSelect.name])
-			{StaticValues.PorcHard[StaticValues.musicSelect.name] = saine;}
+			if(porcento > StaticValues.PorcHard[StaticValues.musicSelect.name])
+			{StaticValues.PorcHard[StaticValues.musicSelect.name] = porcento;}
 			if(score > StaticValues.ScoreHard[StaticValues.musicSelect.name])
 			{StaticValues.ScoreHard[StaticValues.musicSelect.name] = score;}
 		}

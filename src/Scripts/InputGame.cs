@@ -111,12 +111,12 @@ public class InputGame : MonoBehaviour {
 			}
 		}
 	}
-	void InputTipe(Vector3 tipo, int bola)
+	void InputTipe(Vector3 posicaoTela, int bola)
 	{
 
-		Ray ray = Camera.main.ScreenPointToRay(tipo);
+		Ray ray = Camera.main.ScreenPointToRay(posicaoTela);
 		RaycastHit hit;
-		Vector3 buonda = Camera.main.ScreenToWorldPoint(new Vector3 (tipo.x, tipo.y, 1));
+		Vector3 posicaoMundo = Camera.main.ScreenToWorldPoint(new Vector3 (posicaoTela.x, posicaoTela.y, 1));
 		if (Physics.SphereCast(ray, 0.4f, out hit))
 		{
 			if(hit.collider.transform.parent.CompareTag("peca"))
@@ -137,9 +137,9 @@ public class InputGame : MonoBehaviour {
 					if (hit.collider.gameObject.transform.parent.gameObject.GetComponent<PecaCorrida>().Ativa == true)
 					{
 						Transform corrida = hit.collider.gameObject.transform;
-						if (corrida.position.y <= buonda.y)
+						if (corrida.position.y <= posicaoMundo.y)
 						{
-							corrida.position = new Vector3 (corrida.position.x, buonda.y, 1);
+							corrida.position = new Vector3 (corrida.position.x, posicaoMundo.y, 1);
 							corrida.parent. Find("Linha").GetComponent<LineRenderer>().SetPosition(0, corrida.localPosition);
 							corrida.parent.GetComponent<CircleCollider2D>().offset = new Vector2 (0, corrida.localPosition.y);
 
@@ -164,7 +164,7 @@ public class InputGame : MonoBehaviour {
 				}
 			}
 		}
-		bolinha[bola].transform.position = buonda;
+		bolinha[bola].transform.position = posicaoMundo;
 
 	}
 
