@@ -217,7 +217,7 @@ public class CriadorPrancha : MonoBehaviour {
 			{ 
 				peca[indc].transform.Find("Final").position = pos;
 				peca[indc].transform.Find("Linha").GetComponent<LineRenderer>().SetPosition(1, peca[indc].transform.Find("Final").localPosition);
-				peca[indc].transform.transform.position = new Vector3(posLastPeca[indc].position.x, posLastPeca[indc].position.y, 11);
+				peca[indc].transform.position = new Vector3(posLastPeca[indc].position.x, posLastPeca[indc].position.y, 11);
 			}
 		}
 	}

@@ -132,7 +132,7 @@ public class InputGame : MonoBehaviour {
 						Erra(hit.collider.gameObject.transform.parent.gameObject);
 					}
 				}
-				if (hit.collider.gameObject.transform.parent.gameObject.GetComponent<PecaCorrida>() != false)
+				if (hit.collider.gameObject.transform.parent.gameObject.GetComponent<PecaCorrida>() != null)
 				{
 					if (hit.collider.gameObject.transform.parent.gameObject.GetComponent<PecaCorrida>().Ativa == true)
 					{

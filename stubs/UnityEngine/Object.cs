@@ -55,7 +55,6 @@ namespace UnityEngine
             Motor.objetos.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return ativo; } }
         public bool activeInHierarchy { get { return ativo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public void SetActive(bool valor) { ativo = valor; }

@@ -35,7 +35,7 @@ public class Peca : MonoBehaviour {
     {
         if (normal || estrela || vida)        {
 
-            GetComponent<Transform>().GetComponent<SpriteRenderer>().sprite = fundoActive;
+            GetComponent<SpriteRenderer>().sprite = fundoActive;
             dobrado = false;
             Ativa = true;
         }
@@ -45,7 +45,7 @@ public class Peca : MonoBehaviour {
     {
         if (normal || estrela || vida)
         {
-            GetComponent<Transform>().GetComponent<SpriteRenderer>().sprite = dobrada;
+            GetComponent<SpriteRenderer>().sprite = dobrada;
             dobrado = true;
             Ativa = true;
         }

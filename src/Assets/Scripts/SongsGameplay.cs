@@ -287,7 +287,7 @@ public class SongsGameplay : MonoBehaviour {
 
             if (containers.GetChild(i).GetComponent<MusicContainer>().musica.name == lista[c].name)
             {
-                containers.GetChild(i).GetComponent<MusicContainer>().pracha = lista[c].gameObject;
+                containers.GetChild(i).GetComponent<MusicContainer>().pracha = lista[c];
  
             }
       
